@@ -202,6 +202,7 @@ namespace PRIRETIA.ACE.LOG.Foundation
         /// called this one
         /// </summary>
         /// <returns>the name of the caller's caller</returns>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string NameOfMyCaller()
         {
             // This adds its own stack frame, so the implementation has to count it when working

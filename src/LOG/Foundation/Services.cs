@@ -11,6 +11,18 @@ namespace PRIRETIA.ACE.LOG.Foundation
     /// </summary>
     public abstract class Services : MBRO
     {
+        /// <summary>
+        /// Sets the data folders: below each application-data folder, the PRIRETIA\ACE path of RegistryACE, then
+        /// the framework version.
+        /// </summary>
+        static Services()
+        {
+            string aceFolder = Path.Combine(RegistryACE.Substring(RegistryACE.IndexOf('\\') + 1).Replace('\\', Path.DirectorySeparatorChar), Generations.NETVersion.ToString());
+            localACEPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), aceFolder);
+            roamingACEPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), aceFolder);
+            commonACEPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), aceFolder);
+        }
+
         #region Public Constant Fields
         /// <summary>
         /// Null Parameters string
