@@ -17,6 +17,8 @@ namespace PRIRETIA.ACE.Tests
             INamed loaded = Services.LoadAssembly("Foundation.Tests", ".dll", typeof(Named).FullName, true, new object[] { "loaded" }) as INamed;
             Assert.Equal("loaded", loaded.InstanceName);
             Assert.Same(typeof(Named), Services.LoadAssembly("Foundation.Tests", ".dll", typeof(Named).FullName, false));
+            // A facade loads its implementation on first use.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(LogMessages).TypeHandle);
             Assert.Equal("PRIRETIA.ACE.LOG.Foundation.Implementation.LogMessage", Services.thisLogMessageServices.GetType().FullName);
             Assert.Equal("Instance of the derived Services class does not exist!", Assert.Throws<Exception>(() => Services.CheckServices(null)).Message);
         }
