@@ -277,9 +277,8 @@ namespace PRIRETIA.ACE.LOG.Foundation
             }
             // The service check follows argument validation, as in the two-argument overload.
             CheckServices(brandingDomainServices);
-            // Arguments are passed positionally to the abstract overload ordered resource,
-            // package, file.
-            return (brandingDomainServices as Brandings).GetIconImpl(packageName, resourceName, fileName);
+            // The abstract overload takes resource, package, file, in that order.
+            return (brandingDomainServices as Brandings).GetIconImpl(resourceName, packageName, fileName);
         }
 
         /// <summary>
