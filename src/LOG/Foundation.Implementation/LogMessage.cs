@@ -148,7 +148,7 @@ namespace PRIRETIA.ACE.LOG.Foundation.Implementation
         /// </summary>
         protected override void ReportExceptionThenThrowException(Exception e, string where)
         {
-            Exception(e, where);
+            LogMessages.Exception(e, where);
             throw new Exception(e.Message, e);
         }
 
