@@ -91,14 +91,15 @@ namespace PRIRETIA.ACE.LOG.Foundation.Implementation
         /// </summary>
         protected override bool UnPublishObjectImpl(string publishType, string objName)
         {
+            string uri = publishType + "/" + objName;
             MarshalByRefObject obj;
             lock (published_)
             {
-                if (!published_.TryGetValue(publishType + "/" + objName, out obj))
+                if (!published_.TryGetValue(uri, out obj))
                 {
                     return false;
                 }
-                published_.Remove(publishType + "/" + objName);
+                published_.Remove(uri);
             }
             return RemotingServices.Disconnect(obj);
         }
