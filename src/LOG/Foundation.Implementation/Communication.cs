@@ -19,8 +19,8 @@ namespace PRIRETIA.ACE.LOG.Foundation.Implementation
     {
         #region Private Member Fields
         /// <summary>
-        /// The channel this process registered: a server channel when it hosts the domain, a client channel when
-        /// it joins one. Null before DDInitialize and after DestroyMe.
+        /// The channel this process registered: one that serves and calls when it hosts the domain, a client channel
+        /// when it joins one. Null before DDInitialize and after DestroyMe.
         /// </summary>
         private IChannel channel_ = null;
         /// <summary>
