@@ -83,6 +83,18 @@ namespace PRIRETIA.ACE.Tests
         }
 
         [Fact]
+        public void IntegerSettingsPutTheirDefaultOnTheStepWithinTheRange()
+        {
+            Assert.Equal("95", Setting(UNITS.Int, "0$$100$$5", "99").Default);
+            Assert.Equal("9999999995", Setting(UNITS.Long, "0$$10000000000$$5", "9999999999").Default);
+
+            SettingAttribute zeroStep = Setting(UNITS.Int, "0$$100$$0", "7");
+            Assert.Equal("0$$100$$1", zeroStep.Range);
+            Assert.Equal("7", zeroStep.Default);
+            Assert.Equal("0$$100$$1", Setting(UNITS.Long, "0$$100$$x", "7").Range);
+        }
+
+        [Fact]
         public void RealSettingKeepsMinAndMaxOnly()
         {
             SettingAttribute real = Setting(UNITS.Real, "1$$3$$9", "7");

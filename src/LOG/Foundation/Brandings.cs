@@ -35,6 +35,13 @@ namespace PRIRETIA.ACE.LOG.Foundation
                 brandingDomainServices = LoadAssembly("LOG.Foundation.Implementation", ".dll", "PRIRETIA.ACE.LOG.Foundation.Implementation.Branding", true) as Brandings;
             }
         }
+        #region Private Methods
+        /// <summary>
+        /// Destroys an icon handle, such as the one that Bitmap.GetHicon makes.
+        /// </summary>
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+        #endregion
         #region Protected Methods
         /// <summary>
         /// Gets an Image abstracted to the Branding Domain.
@@ -211,8 +218,11 @@ namespace PRIRETIA.ACE.LOG.Foundation
                         Icon tempIcon = Icon.FromHandle(HICON);
                         if (null != tempIcon)
                         {
-                            brandingResource = tempIcon;
+                            // FromHandle does not own the handle: the clone owns a copy of it, and
+                            // the handle GetHicon made is destroyed.
+                            brandingResource = (Icon)tempIcon.Clone();
                         }
+                        DestroyIcon(HICON);
                     }
                     catch (Exception excep)
                     {

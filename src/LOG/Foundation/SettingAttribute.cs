@@ -77,7 +77,8 @@ namespace PRIRETIA.ACE.LOG.Foundation
                     {
                         // Range is read as "min$$max$$step". Empty parts are dropped, so positions
                         // shift: "$$100" sets min, not max, to 100. Missing parts keep the Int32
-                        // limits and a step of 1, while a part that fails to parse becomes 0.
+                        // limits and a step of 1, while a min or max that fails to parse becomes 0,
+                        // and a step that is 0 or fails to parse becomes 1.
                         // Example: "0$$100" is rewritten as "0$$100$$1".
                         String[] _parts = range.Split(new String[] { "$$" }, StringSplitOptions.RemoveEmptyEntries);
                         Int32 _min = Int32.MinValue, _max = Int32.MaxValue, _step = 1;
@@ -90,16 +91,18 @@ namespace PRIRETIA.ACE.LOG.Foundation
                                 case 2: Int32.TryParse(_parts[i], out _step); break;
                             }
                         }
+                        if (_step == 0) _step = 1;
                         range = _min.ToString() + "$$" + _max.ToString() + "$$" + _step.ToString();
 
                         // An unparseable default reads as 0 and is then clamped into [min, max].
-                        // Example: range "0$$100" with default "150" gives 100.
+                        // Example: range "0$$100" with default "150" gives 100. It is then moved
+                        // toward 0 onto a multiple of the step: "0$$100$$5" with "99" gives 95.
                         Int32 _intValue = Int32.MinValue; Int32.TryParse(defaultValue, out _intValue);
 
                         if (_min > _intValue) _intValue = _min;
                         else if (_max < _intValue) _intValue = _max;
 
-                        _intValue += _intValue % _step;
+                        _intValue -= _intValue % _step;
                         defaultValue = _intValue.ToString();
                     }
                     break;
@@ -117,6 +120,7 @@ namespace PRIRETIA.ACE.LOG.Foundation
                                 case 2: Int64.TryParse(_parts[i], out _step); break;
                             }
                         }
+                        if (_step == 0) _step = 1;
                         range = _min.ToString() + "$$" + _max.ToString() + "$$" + _step.ToString();
 
                         Int64 _intValue = Int64.MinValue; Int64.TryParse(defaultValue, out _intValue);
@@ -124,7 +128,7 @@ namespace PRIRETIA.ACE.LOG.Foundation
                         if (_min > _intValue) _intValue = _min;
                         else if (_max < _intValue) _intValue = _max;
 
-                        _intValue += _intValue % _step;
+                        _intValue -= _intValue % _step;
                         defaultValue = _intValue.ToString();
                     }
                     break;
