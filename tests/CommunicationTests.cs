@@ -9,7 +9,7 @@ using Xunit;
 namespace PRIRETIA.ACE.Tests
 {
     /// <summary>
-    /// Jobs 9 to 11: the communication domain, the Manager of Managers, and trimming memory.
+    /// The communication domain, the Manager of Managers, and trimming memory.
     /// </summary>
     public class CommunicationTests
     {

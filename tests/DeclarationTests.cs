@@ -11,7 +11,7 @@ using Xunit;
 namespace PRIRETIA.ACE.Tests
 {
     /// <summary>
-    /// Jobs 7, 13, 14 and 15: text booleans, settings, components and versions, which need LOG.Foundation alone.
+    /// Text booleans, settings, components and versions, which need LOG.Foundation alone.
     /// </summary>
     public class DeclarationTests
     {

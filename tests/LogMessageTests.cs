@@ -7,7 +7,7 @@ using Xunit;
 namespace PRIRETIA.ACE.Tests
 {
     /// <summary>
-    /// Jobs 2 to 5: logging, report and throw, client lists and the caller's caller, through LogMessages.
+    /// Logging, report and throw, client lists and the caller's caller, through LogMessages.
     /// </summary>
     public class LogMessageTests
     {

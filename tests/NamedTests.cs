@@ -6,7 +6,7 @@ using Xunit;
 namespace PRIRETIA.ACE.Tests
 {
     /// <summary>
-    /// Job 1: named objects, whose null-name check goes through the loaded LogMessage.
+    /// Named objects, whose null-name check goes through the loaded LogMessage.
     /// </summary>
     public class NamedTests
     {

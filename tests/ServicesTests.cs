@@ -7,7 +7,7 @@ using Xunit;
 namespace PRIRETIA.ACE.Tests
 {
     /// <summary>
-    /// Jobs 6 and 8, and the null-argument checks of the declarations and of Services.
+    /// Loading a type at run time, the data folders, and the null-argument checks of the declarations and of Services.
     /// </summary>
     public class ServicesTests
     {
