@@ -26,7 +26,7 @@ namespace PRIRETIA.ACE.LOG.Foundation
                                   Int32 numberofCCC,
                                   String location,
                                   String name,
-                                  Boolean atuoStart)
+                                  Boolean autoStart)
         {
             // All three strings are checked. hotkeyLocation must therefore be supplied even for a
             // component that is not hotkeyable.
@@ -40,7 +40,7 @@ namespace PRIRETIA.ACE.LOG.Foundation
             NumberOfCCC_ = numberofCCC;
             Location_ = location;
             Name_ = name;
-            AutoStart_ = atuoStart;
+            AutoStart_ = autoStart;
         }
 
         #endregion
