@@ -197,7 +197,7 @@ namespace PRIRETIA.ACE.LOG.Foundation
             {
                 LogMessages.ReportNullArgumentAndThrowException("constructorList");
             }
-            object tempObjector = null;
+            object tempObject = null;
             Type tempType = null;
             // Starts as the requested file name so the error message still names something if the
             // load fails.
@@ -243,7 +243,7 @@ namespace PRIRETIA.ACE.LOG.Foundation
                     {
                         // Exceptions thrown inside the target constructor arrive wrapped in
                         // TargetInvocationException and are only logged.
-                        tempObjector = Activator.CreateInstance(tempType, constructorList);
+                        tempObject = Activator.CreateInstance(tempType, constructorList);
                     }
                     catch (NotSupportedException exp)
                     {
@@ -275,12 +275,12 @@ namespace PRIRETIA.ACE.LOG.Foundation
                     // With createInstance false the Type object itself is returned. If the type
                     // lookup failed while createInstance was true, the null type is returned,
                     // giving null.
-                    tempObjector = tempType;
+                    tempObject = tempType;
                 }
             }
             // Any failure, whether loading, type lookup or construction, ends here as null with a
             // single summary error.
-            if (null == tempObjector)
+            if (null == tempObject)
             {
                 // An example message reads: Could not find Type [A.B] from [Lib] in assembly [Lib,
                 // Version=...].
@@ -288,7 +288,7 @@ namespace PRIRETIA.ACE.LOG.Foundation
             }
             // Callers cast the result with "as", so a wrong type also becomes null at the call
             // site.
-            return tempObjector;
+            return tempObject;
         }
         #endregion
 
