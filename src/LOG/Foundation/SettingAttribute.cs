@@ -123,13 +123,13 @@ namespace PRIRETIA.ACE.LOG.Foundation
                         if (_step == 0) _step = 1;
                         range = _min.ToString() + "$$" + _max.ToString() + "$$" + _step.ToString();
 
-                        Int64 _intValue = Int64.MinValue; Int64.TryParse(defaultValue, out _intValue);
+                        Int64 _longValue = Int64.MinValue; Int64.TryParse(defaultValue, out _longValue);
 
-                        if (_min > _intValue) _intValue = _min;
-                        else if (_max < _intValue) _intValue = _max;
+                        if (_min > _longValue) _longValue = _min;
+                        else if (_max < _longValue) _longValue = _max;
 
-                        _intValue -= _intValue % _step;
-                        defaultValue = _intValue.ToString();
+                        _longValue -= _longValue % _step;
+                        defaultValue = _longValue.ToString();
                     }
                     break;
                 case UNITS.Real:
@@ -149,12 +149,12 @@ namespace PRIRETIA.ACE.LOG.Foundation
                         range = _min.ToString() + "$$" + _max.ToString();
 
                         // An unparseable default reads as 0 before clamping.
-                        Double _value1 = Double.MinValue; Double.TryParse(defaultValue, out _value1);
+                        Double _realValue = Double.MinValue; Double.TryParse(defaultValue, out _realValue);
 
-                        if (_min > _value1) _value1 = _min;
-                        else if (_max < _value1) _value1 = _max;
+                        if (_min > _realValue) _realValue = _min;
+                        else if (_max < _realValue) _realValue = _max;
 
-                        defaultValue = _value1.ToString();
+                        defaultValue = _realValue.ToString();
                     }
                     break;
             }
